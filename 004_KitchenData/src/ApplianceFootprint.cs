@@ -1,0 +1,10 @@
+namespace KitchenData
+{
+    public enum ApplianceFootprint
+    {
+        PlacementTile,
+        Free,
+        Occupied,
+        Reserved
+    }
+}

@@ -1,0 +1,13 @@
+namespace KitchenData
+{
+    public enum CardType
+    {
+        Default,
+        FranchiseTier,
+        Contract,
+        ThemeUnlock,
+        HalloweenTreat,
+        HalloweenTrick,
+        Setting
+    }
+}

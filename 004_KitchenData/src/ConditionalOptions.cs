@@ -1,0 +1,8 @@
+namespace KitchenData
+{
+    public struct ConditionalOptions
+    {
+        public IUnlockSelector Selector;
+        public IUnlockCondition Condition;
+    }
+}

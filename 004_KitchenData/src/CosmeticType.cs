@@ -1,0 +1,9 @@
+namespace KitchenData
+{
+    public enum CosmeticType
+    {
+        Null,
+        Hat,
+        Outfit
+    }
+}

@@ -1,0 +1,12 @@
+namespace KitchenData
+{
+    public enum DishCustomerChange
+    {
+        None,
+        SmallIncrease,
+        LargeIncrease,
+        SmallDecrease,
+        LargeDecrease,
+        FranchiseTier
+    }
+}

@@ -1,0 +1,11 @@
+namespace KitchenData
+{
+    public enum DurationToolType
+    {
+        None,
+        FireExtinguisher,
+        RepairKit,
+        Clean,
+        Desks
+    }
+}

@@ -1,0 +1,8 @@
+namespace KitchenData
+{
+    public enum DynamicMenuType
+    {
+        Static,
+        Fish
+    }
+}

@@ -1,0 +1,14 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// The order of members sets their numeric values, so new members go at the end.
+    /// </summary>
+    public enum EntryAnimation
+    {
+        Placement,
+        FlyIn,
+        Mess,
+        ChairSpawn,
+        Instant
+    }
+}

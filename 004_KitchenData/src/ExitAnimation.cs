@@ -1,0 +1,12 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// The order of members sets their numeric values, so new members go at the end.
+    /// </summary>
+    public enum ExitAnimation
+    {
+        Destroy,
+        MessDestroy,
+        ChairDestroy
+    }
+}

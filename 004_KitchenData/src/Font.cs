@@ -1,0 +1,11 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// The order of members sets their numeric values, so new members go at the end.
+    /// </summary>
+    public enum Font
+    {
+        Default,
+        MainMenu
+    }
+}

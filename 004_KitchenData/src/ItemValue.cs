@@ -1,0 +1,18 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// The order of members sets their numeric values, so new members go at the end.
+    /// </summary>
+    public enum ItemValue
+    {
+        None,
+        Small,
+        Medium,
+        Large,
+        SideSmall,
+        SideMedium,
+        SideLarge,
+        MediumLarge,
+        ExtraLarge
+    }
+}

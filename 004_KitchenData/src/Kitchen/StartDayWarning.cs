@@ -1,0 +1,13 @@
+namespace Kitchen
+{
+    public enum StartDayWarning
+    {
+        Ready,
+        PlayersNotReady,
+        TableSize,
+        Post,
+        MoreThanOneTable,
+        Popup,
+        SellingRequiredAppliance
+    }
+}

@@ -1,0 +1,10 @@
+namespace Kitchen
+{
+    public enum WarningLevel
+    {
+        Unknown,
+        Safe,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,13 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// The order of members sets their numeric values, so new members go at the end.
+    /// </summary>
+    public enum ShopType
+    {
+        Basic,
+        Advanced,
+        Cosmetic,
+        SpecialChristmas
+    }
+}
