@@ -32,6 +32,7 @@ namespace Kitchen
         Generic,
         Twitch,
         Steam,
-        Discord
+        Discord,
+        ModError
     }
 }

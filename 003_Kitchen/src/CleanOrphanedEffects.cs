@@ -72,6 +72,22 @@ namespace Kitchen
             global::Kitchen.CleanOrphanedEffects.LambdaJob.BurstLoader.Initialize();
         }
 
+        protected override unsafe void OnUpdate()
+        {
+            using (onUpdateMarker.Auto())
+            {
+                LambdaDisplayClass displayClass = default;
+                displayClass.system = this;
+                displayClass.ecb = EntityManager.CreateCommandBuffer();
+                LambdaJob job = default;
+                job.ScheduleTimeInitialize(this, ref displayClass);
+                InternalCompilerInterface.UnsafeRunJobChunk(UnsafeUtility.AddressOf(ref job), attachedEffectsQuery,
+                    BurstCompiler.IsEnabled ? LambdaJob.s_RunWithoutJobSystemDelegateFieldBurst : LambdaJob.s_RunWithoutJobSystemDelegateFieldNoBurst);
+                job.WriteToDisplayClass(ref displayClass);
+                Set(EntityManager, displayClass.ecb);
+            }
+        }
+
         [StructLayout(LayoutKind.Auto)]
         private struct LambdaDisplayClass
         {
@@ -156,6 +172,12 @@ namespace Kitchen
                 ReadFromDisplayClass(ref displayClass);
 
                 this._ComponentDataFromEntity_CAppliance_0 = componentSystem.GetComponentDataFromEntity<CAppliance>(isReadOnly: true);
+            }
+
+            public void Execute(ArchetypeChunk chunk, int chunkIndex, int firstEntityIndex)
+            {
+                LambdaParameterValueProviders.Runtimes runtimes = _lambdaParameterValueProviders.PrepareToExecuteOnEntitiesInMethod(ref chunk, chunkIndex, firstEntityIndex);
+                IterateEntities(ref chunk, ref runtimes);
             }
 
             [BurstCompile]
@@ -245,6 +267,23 @@ namespace Kitchen
 
                 public static void Initialize()
                 {
+                }
+
+                /// <summary>
+                /// Calls the Burst-compiled job when there is one; otherwise the job's managed code runs.
+                /// </summary>
+                public static unsafe void Invoke(ArchetypeChunkIterator* archetypeChunkIterator, void* jobData)
+                {
+                    if (BurstCompiler.IsEnabled)
+                    {
+                        IntPtr pointer = GetFunctionPointer();
+                        if (pointer != IntPtr.Zero)
+                        {
+                            Marshal.GetDelegateForFunctionPointer<RunDelegate>(pointer)(archetypeChunkIterator, jobData);
+                            return;
+                        }
+                    }
+                    InternalCompilerInterface.RunJobChunk(ref UnsafeUtility.AsRef<LambdaJob>(jobData), ref *archetypeChunkIterator);
                 }
 
                 /// <summary>

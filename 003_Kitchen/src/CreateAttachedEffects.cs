@@ -59,6 +59,25 @@ namespace Kitchen
             return query;
         }
 
+        protected override unsafe void OnUpdate()
+        {
+            using (onUpdateMarker.Auto())
+            {
+                LambdaDisplayClass displayClass = default;
+                displayClass.system = this;
+                displayClass.ecb = EntityManager.CreateCommandBuffer();
+                LambdaJob job = default;
+                job.ScheduleTimeInitialize(this, ref displayClass);
+                InternalCompilerInterface.UnsafeRunJobChunk(UnsafeUtility.AddressOf(ref job), effectCreatorsQuery,
+                    LambdaJob.s_RunWithoutJobSystemDelegateFieldNoBurst);
+                job.WriteToDisplayClass(ref displayClass);
+                Set(EntityManager, displayClass.ecb);
+                // A new effect asks for the effects to be worked out again.
+                if (displayClass.made_effect && _SingletonEntityQuery_SRequireEffectUpdate_1.IsEmpty)
+                    EntityManager.CreateEntity(typeof(SRequireEffectUpdate));
+            }
+        }
+
         [StructLayout(LayoutKind.Auto)]
         private struct LambdaDisplayClass
         {
@@ -231,6 +250,18 @@ namespace Kitchen
                 _BufferFromEntity_CAttachments_1 = componentSystem.GetBufferFromEntity<CAttachments>();
                 _ComponentDataFromEntity_CAttachedEffect_2 = componentSystem.GetComponentDataFromEntity<CAttachedEffect>(isReadOnly: true);
                 _ComponentDataFromEntity_CPosition_3 = componentSystem.GetComponentDataFromEntity<CPosition>(isReadOnly: true);
+            }
+
+            public void Execute(ArchetypeChunk chunk, int chunkIndex, int firstEntityIndex)
+            {
+                LambdaParameterValueProviders.Runtimes runtimes = _lambdaParameterValueProviders.PrepareToExecuteOnEntitiesInMethod(ref chunk, chunkIndex, firstEntityIndex);
+                IterateEntities(ref chunk, ref runtimes);
+            }
+
+            [MonoPInvokeCallback(typeof(InternalCompilerInterface.JobChunkRunWithoutJobSystemDelegate))]
+            public static unsafe void RunWithoutJobSystem(ArchetypeChunkIterator* archetypeChunkIterator, void* jobData)
+            {
+                InternalCompilerInterface.RunJobChunk(ref UnsafeUtility.AsRef<LambdaJob>(jobData), ref *archetypeChunkIterator);
             }
 
             private unsafe struct LambdaParameterValueProviders

@@ -69,6 +69,22 @@ namespace Kitchen
             return query;
         }
 
+        protected override unsafe void OnUpdate()
+        {
+            using (onUpdateMarker.Auto())
+            {
+                LambdaDisplayClass displayClass = default;
+                displayClass.effectors = EffectAppliers.ToEntityArray(Allocator.TempJob);
+                displayClass.system = this;
+                LambdaJob job = default;
+                job.ScheduleTimeInitialize(this, ref displayClass);
+                InternalCompilerInterface.UnsafeRunJobChunk(UnsafeUtility.AddressOf(ref job), affectedQuery,
+                    LambdaJob.s_RunWithoutJobSystemDelegateFieldNoBurst);
+                job.WriteToDisplayClass(ref displayClass);
+                displayClass.effectors.Dispose();
+            }
+        }
+
         [StructLayout(LayoutKind.Auto)]
         private struct LambdaDisplayClass
         {
@@ -170,6 +186,18 @@ namespace Kitchen
                 ReadFromDisplayClass(ref displayClass);
 
                 _ComponentDataFromEntity_CPosition_0 = componentSystem.GetComponentDataFromEntity<CPosition>(isReadOnly: true);
+            }
+
+            public void Execute(ArchetypeChunk chunk, int chunkIndex, int firstEntityIndex)
+            {
+                LambdaParameterValueProviders.Runtimes runtimes = _lambdaParameterValueProviders.PrepareToExecuteOnEntitiesInMethod(ref chunk, chunkIndex, firstEntityIndex);
+                IterateEntities(ref chunk, ref runtimes);
+            }
+
+            [MonoPInvokeCallback(typeof(InternalCompilerInterface.JobChunkRunWithoutJobSystemDelegate))]
+            public static unsafe void RunWithoutJobSystem(ArchetypeChunkIterator* archetypeChunkIterator, void* jobData)
+            {
+                InternalCompilerInterface.RunJobChunk(ref UnsafeUtility.AsRef<LambdaJob>(jobData), ref *archetypeChunkIterator);
             }
 
             private unsafe struct LambdaParameterValueProviders

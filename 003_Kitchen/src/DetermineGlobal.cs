@@ -17,5 +17,17 @@ namespace Kitchen
 			// Requires both components, so effect appliers with any other range are left out.
 			EffectAppliers = GetEntityQuery(new ComponentType[] { typeof(CAppliesEffect), typeof(CEffectRangeGlobal) });
 		}
+
+		protected override void OnUpdate()
+		{
+			NativeArray<Entity> appliers = EffectAppliers.ToEntityArray(Allocator.Temp);
+			// Every global applier reaches every entity that can be affected.
+			Entities.ForEach((ref DynamicBuffer<CAffectedBy> affected_by) =>
+			{
+				for (int i = 0; i < appliers.Length; i++)
+					affected_by.Add(appliers[i]);
+			}).Run();
+			appliers.Dispose();
+		}
 	}
 }

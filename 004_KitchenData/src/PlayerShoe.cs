@@ -9,6 +9,7 @@ namespace KitchenData
         Trainers,
         WorkBoots,
         Wellies,
-        Slippers
+        Slippers,
+        Crocs
     }
 }

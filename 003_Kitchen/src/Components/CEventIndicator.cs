@@ -1,0 +1,8 @@
+using Unity.Entities;
+
+namespace Kitchen;
+
+public struct CEventIndicator : IComponentData
+{
+    public EventType Event;
+}

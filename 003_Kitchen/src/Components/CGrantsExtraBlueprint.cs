@@ -1,0 +1,9 @@
+using Unity.Entities;
+
+namespace Kitchen;
+
+public struct CGrantsExtraBlueprint : IComponentData
+{
+    public int ID;
+    public bool CanBeDuplicated;
+}

@@ -1,0 +1,8 @@
+using Unity.Entities;
+
+namespace Kitchen;
+
+public struct CHeldBy : IComponentData
+{
+    public Entity Holder;
+}

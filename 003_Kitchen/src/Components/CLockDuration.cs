@@ -1,0 +1,7 @@
+using Unity.Entities;
+
+namespace Kitchen;
+
+public struct CLockDuration : IComponentData
+{
+}

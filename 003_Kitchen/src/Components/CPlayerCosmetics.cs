@@ -1,0 +1,9 @@
+using KitchenData;
+using Unity.Entities;
+
+namespace Kitchen;
+
+public struct CPlayerCosmetics : IComponentData
+{
+    public PlayerShoe Shoe;
+}

@@ -1,0 +1,8 @@
+using Unity.Entities;
+
+namespace Kitchen;
+
+public struct CTablePlace : IBufferElementData
+{
+    public Entity Chair;
+}

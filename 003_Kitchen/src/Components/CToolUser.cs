@@ -1,0 +1,8 @@
+using Unity.Entities;
+
+namespace Kitchen;
+
+public struct CToolUser : IComponentData
+{
+    public Entity CurrentTool;
+}

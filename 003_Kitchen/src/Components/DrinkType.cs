@@ -1,0 +1,7 @@
+namespace Kitchen;
+
+public enum DrinkType
+{
+    Tea,
+    Beer
+}

@@ -1,0 +1,6 @@
+namespace Kitchen;
+
+public enum SoundCategory
+{
+    MechanicalChime
+}

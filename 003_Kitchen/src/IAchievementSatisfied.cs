@@ -1,0 +1,7 @@
+namespace Kitchen
+{
+    public interface IAchievementSatisfied
+    {
+        bool IsSatisfied { get; set; }
+    }
+}

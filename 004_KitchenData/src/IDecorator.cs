@@ -1,0 +1,9 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// Places decorations in a layout.
+    /// </summary>
+    public interface IDecorator
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// When an effect applies.
+    /// </summary>
+    public interface IEffectCondition
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// What an effect does to what it reaches.
+    /// </summary>
+    public interface IEffectType
+    {
+    }
+}

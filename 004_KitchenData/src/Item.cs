@@ -1,0 +1,7 @@
+namespace KitchenData
+{
+    public class Item : GameDataObject
+    {
+        public ItemStorage ItemStorageFlags;
+    }
+}

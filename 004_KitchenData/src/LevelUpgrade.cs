@@ -1,0 +1,9 @@
+namespace KitchenData
+{
+    /// <summary>
+    /// One upgrade in a level upgrade set.
+    /// </summary>
+    public class LevelUpgrade
+    {
+    }
+}
