@@ -107,11 +107,11 @@ namespace UnityEngine
         public T GetComponent<T>() => GetComponents<T>().FirstOrDefault();
         public T[] GetComponents<T>() => Components.OfType<T>().ToArray();
 
-        /// <summary>Calls the named method, public or not, on every component that has it.</summary>
+        /// <summary>Calls the named method without parameters, public or not, on every component that has it.</summary>
         public void SendMessage(string methodName)
         {
             foreach (Component component in Components.ToArray())
-                component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)
                     ?.Invoke(component, null);
         }
     }
