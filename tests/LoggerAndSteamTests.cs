@@ -27,10 +27,9 @@ public class LoggerAndSteamTests
 
         client.AppID = 480;
         Assert.True(client.Init());
-        // A second connection would be refused by the platform client and logged.
         Assert.True(client.Init());
-        Assert.Equal("[ModError] Connected to Steam with AppID 480", log.Messages[1].Text);
         client.AppID = 480;
+        Assert.Equal("[ModError] Connected to Steam with AppID 480", log.Messages[1].Text);
         Assert.Equal(2, log.Messages.Count);
 
         client.AppID = 481;

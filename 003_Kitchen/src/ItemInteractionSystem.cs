@@ -10,7 +10,6 @@ namespace Kitchen
     {
         protected struct InteractionData
         {
-            public Entity Interactor;
             public Entity Target;
             public EntityContext Context;
         }
@@ -22,11 +21,11 @@ namespace Kitchen
         protected override void OnUpdate()
         {
             EntityContext ctx = new EntityContext(EntityManager);
-            Entities.WithAll<CPlayer>().ForEach((Entity e, ref CAttemptingInteraction attempt) =>
+            Entities.WithAll<CPlayer>().ForEach((ref CAttemptingInteraction attempt) =>
             {
                 if (attempt.Performed)
                     return;
-                InteractionData data = new InteractionData { Interactor = e, Target = attempt.Target, Context = ctx };
+                InteractionData data = new InteractionData { Target = attempt.Target, Context = ctx };
                 if (!IsPossible(ref data))
                     return;
                 Perform(ref data);

@@ -9,11 +9,11 @@ namespace Kitchen
     {
         [SerializeField] AudioSource Source;
 
-        public SoundCategory Category { get; private set; }
-
+        /// <summary>
+        /// The category would pick the engine's mixer group; the clip plays on the next Play.
+        /// </summary>
         public void Configure(SoundCategory category, AudioClip clip)
         {
-            Category = category;
             Source.clip = clip;
         }
 

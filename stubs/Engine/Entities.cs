@@ -34,7 +34,7 @@ namespace Unity.Entities
         readonly List<T> Items;
         internal DynamicBuffer(List<T> items) { Items = items; }
         public int Length => Items.Count;
-        public T this[int index] { get => Items[index]; set => Items[index] = value; }
+        public T this[int index] => Items[index];
         public int Add(T element) { Items.Add(element); return Items.Count - 1; }
         public void Clear() => Items.Clear();
         public List<T>.Enumerator GetEnumerator() => Items.GetEnumerator();
@@ -52,8 +52,6 @@ namespace Unity.Entities
     public class EntityQueryDesc
     {
         public ComponentType[] All = Array.Empty<ComponentType>();
-        public ComponentType[] Any = Array.Empty<ComponentType>();
-        public ComponentType[] None = Array.Empty<ComponentType>();
     }
 
     public sealed class EntityManager
@@ -109,12 +107,6 @@ namespace Unity.Entities
 
         public void RemoveComponent<T>(Entity e) => Components(e).Remove(typeof(T));
 
-        public DynamicBuffer<T> AddBuffer<T>(Entity e) where T : struct, IBufferElementData
-        {
-            AddComponent(e, typeof(T));
-            return GetBuffer<T>(e);
-        }
-
         public DynamicBuffer<T> GetBuffer<T>(Entity e) where T : struct, IBufferElementData =>
             new DynamicBuffer<T>((List<T>)Get(e, typeof(T)));
 
@@ -137,11 +129,8 @@ namespace Unity.Entities
         internal EntityQuery(EntityManager manager, EntityQueryDesc desc = null)
         {
             Manager = manager;
-            if (desc == null)
-                return;
-            All.AddRange(desc.All.Select(t => t.Type));
-            Any.AddRange(desc.Any.Select(t => t.Type));
-            None.AddRange(desc.None.Select(t => t.Type));
+            if (desc != null)
+                All.AddRange(desc.All.Select(t => t.Type));
         }
 
         /// <summary>With a change filter, only entities written after <paramref name="since"/> match.</summary>
@@ -162,7 +151,7 @@ namespace Unity.Entities
             new NativeArray<T>(Entities().Select(Manager.GetComponentData<T>).ToArray(), allocator);
     }
 
-    public enum PlaybackPolicy { SinglePlayback, MultiPlayback }
+    public enum PlaybackPolicy { SinglePlayback }
 
     /// <summary>
     /// Queues changes and applies them in order at Playback. Entities it creates are placeholders
@@ -223,7 +212,7 @@ namespace Unity.Entities
         readonly EntityManager Manager;
         internal ComponentDataFromEntity(EntityManager manager) { Manager = manager; }
         public bool HasComponent(Entity e) => Manager.HasComponent<T>(e);
-        public T this[Entity e] { get => Manager.GetComponentData<T>(e); set => Manager.SetComponentData(e, value); }
+        public T this[Entity e] => Manager.GetComponentData<T>(e);
     }
 
     public struct BufferFromEntity<T> where T : struct, IBufferElementData

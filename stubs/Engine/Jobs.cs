@@ -26,14 +26,14 @@ namespace Unity.Jobs.LowLevel.Unsafe
 
 namespace Unity.Collections
 {
-    public enum Allocator { Invalid, None, Temp, TempJob, Persistent }
+    public enum Allocator { Temp, TempJob }
 
     public struct NativeArray<T> : IDisposable where T : struct
     {
         readonly T[] Items;
         public NativeArray(T[] array, Allocator allocator) { Items = array; }
         public int Length => Items.Length;
-        public T this[int index] { get => Items[index]; set => Items[index] = value; }
+        public T this[int index] => Items[index];
         public IEnumerator<T> GetEnumerator() => ((IEnumerable<T>)Items).GetEnumerator();
         public void Dispose() { }
     }

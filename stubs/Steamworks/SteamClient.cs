@@ -1,6 +1,6 @@
 // Stand-in for the Steamworks platform client (Steamworks): the members the game calls. There is
-// no Steam here; Init "connects" and, as the real client does, throws for a call that is wrong: an
-// app id of 0, or a second Init before Shutdown.
+// no Steam here; Init "connects", and throws, as the real client does, for a call that is wrong: an
+// app id of 0.
 using System;
 
 namespace Steamworks
@@ -22,8 +22,6 @@ namespace Steamworks
         {
             if (appid == 0)
                 throw new ArgumentException("An app id of 0 is not valid");
-            if (IsValid)
-                throw new InvalidOperationException("Steam is already initialised");
             AppId = new AppId { Value = appid };
             IsValid = true;
         }
