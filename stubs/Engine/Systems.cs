@@ -14,10 +14,9 @@ namespace Unity.Entities
     public class World
     {
         readonly Dictionary<Type, ComponentSystemBase> Systems = new Dictionary<Type, ComponentSystemBase>();
-        public string Name { get; }
         public EntityManager EntityManager { get; } = new EntityManager();
 
-        public World(string name) { Name = name; }
+        public World(string name) { }
 
         public T GetOrCreateSystem<T>() where T : ComponentSystemBase => (T)GetOrCreateSystem(typeof(T));
 
@@ -216,7 +215,6 @@ namespace Unity.Entities
             return this;
         }
 
-        public JobHandle Schedule(JobHandle dependsOn = default) { Run(); return default; }
         public JobHandle ScheduleParallel(JobHandle dependsOn = default) { Run(); return default; }
 
         /// <summary>
@@ -227,6 +225,8 @@ namespace Unity.Entities
         {
             EntityManager em = System.EntityManager;
             ParameterInfo[] parameters = Parameters();
+            Type[] types = parameters.Select(ValueType).ToArray();
+            Type[] components = parameters.Select(ComponentOf).ToArray();
             Action<Delegate, object[]> invoke = Invokers.GetOrAdd(Body.GetType(), Compile);
             List<Entity> entities = Query.Entities(System.LastSystemVersion);
             for (int i = 0; i < entities.Count; i++)
@@ -237,17 +237,15 @@ namespace Unity.Entities
                 object[] args = new object[parameters.Length];
                 for (int k = 0; k < parameters.Length; k++)
                 {
-                    Type type = parameters[k].ParameterType.IsByRef ? parameters[k].ParameterType.GetElementType() : parameters[k].ParameterType;
-                    Type component = ComponentOf(parameters[k]);
-                    if (type == typeof(Entity))
+                    if (types[k] == typeof(Entity))
                         args[k] = e;
-                    else if (type == typeof(int))
+                    else if (types[k] == typeof(int))
                         args[k] = i;
-                    else if (type != component)
-                        args[k] = Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { em.Get(e, component) }, null);
+                    else if (types[k] != components[k])
+                        args[k] = Activator.CreateInstance(types[k], BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { em.Get(e, components[k]) }, null);
                     else
                     {
-                        Box box = (Box)em.Get(e, component);
+                        Box box = (Box)em.Get(e, components[k]);
                         if (parameters[k].ParameterType.IsByRef && !parameters[k].IsIn)
                             box.Version = em.Version;
                         args[k] = box;
@@ -265,10 +263,14 @@ namespace Unity.Entities
 
         ParameterInfo[] Parameters() => Body.GetType().GetMethod("Invoke").GetParameters();
 
+        /// <summary>The parameter's type, without ref or in.</summary>
+        static Type ValueType(ParameterInfo parameter) =>
+            parameter.ParameterType.IsByRef ? parameter.ParameterType.GetElementType() : parameter.ParameterType;
+
         /// <summary>The component a parameter requires: its own type, or a buffer's element type.</summary>
         static Type ComponentOf(ParameterInfo parameter)
         {
-            Type type = parameter.ParameterType.IsByRef ? parameter.ParameterType.GetElementType() : parameter.ParameterType;
+            Type type = ValueType(parameter);
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(DynamicBuffer<>))
                 return type.GetGenericArguments()[0];
             return typeof(IComponentData).IsAssignableFrom(type) ? type : null;
@@ -282,7 +284,7 @@ namespace Unity.Entities
             ParameterExpression args = Expression.Parameter(typeof(object[]));
             Expression[] values = parameters.Select((p, k) =>
             {
-                Type type = p.ParameterType.IsByRef ? p.ParameterType.GetElementType() : p.ParameterType;
+                Type type = ValueType(p);
                 Expression arg = Expression.ArrayIndex(args, Expression.Constant(k));
                 return type == ComponentOf(p)
                     ? (Expression)Expression.Field(Expression.Convert(arg, typeof(Box<>).MakeGenericType(type)), "Value")
