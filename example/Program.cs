@@ -1,7 +1,7 @@
 // The start: this program does the host's part, what the engine and the game's scenes would do,
 // and no logic of the game. It builds the world from every system of the parts, hands in the game
-// data, sets out a small kitchen, links two views, connects the platform client, runs a few frames
-// and prints what changed.
+// data, sets out a small kitchen, links two views, starts the tutorial's nav surface, connects the
+// platform client, runs a few frames and prints what changed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -91,6 +91,11 @@ Wire(Wire(Wire(eventObject.AddComponent<EventIndicatorView>(), "Animator", anima
     .Link(new CLinkedView { Identity = 2 });
 Make(new CLinkedView { Identity = 2 }, new CEventIndicator { Event = Kitchen.EventType.Alert });
 
+// The tutorial's floor, built from its own collider when the scene starts.
+var floorObject = new GameObject();
+floorObject.AddComponent<TutorialNavSurface>().Surface = floorObject.AddComponent<UnityEngine.AI.NavMeshSurface>();
+floorObject.SendMessage("Start");
+
 Console.WriteLine($"Steam connected: {Steam.Client.Instance.Init()}");
 
 var root = world.GetOrCreateSystem<SimulationSystemGroup>();
@@ -117,4 +122,6 @@ Console.WriteLine($"Wanderer wrapped to {em.GetComponentData<CPosition>(wanderer
 Console.WriteLine($"Achievements: {string.Join(", ", AchievementManager.Unlocked.OrderBy(a => a))}");
 Console.WriteLine($"Dish view: {title.text} {difficulty.text}");
 Console.WriteLine($"Event view playing Alert: {animator.CurrentState == Animator.StringToHash("Alert")}, chime playing: {eventObject.GetComponent<AudioSource>().isPlaying}");
+Vector3 floorSize = ((BoxCollider)floorObject.GetComponent<UnityEngine.AI.NavMeshSurface>().BuiltFrom.Single()).size;
+Console.WriteLine($"Nav mesh built from a {floorSize.x} x {floorSize.y} x {floorSize.z} collider on layer {floorObject.layer}, NavMesh Level Geometry: {floorObject.layer == LayerMask.NameToLayer("NavMesh Level Geometry")}");
 Console.WriteLine($"Cook still at {em.GetComponentData<CPosition>(cook).Position}; Steam shut down: {Steam.Client.Instance.Shutdown()}");

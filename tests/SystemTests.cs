@@ -109,11 +109,13 @@ public class SystemTests
             new CTakesDuration(), typeof(CDurationRequiresDeskTarget));
         Entity lonely = w.Make(new CPosition(new Vector3(2, 0, 0)), new CDeskTarget(), new CTakesDuration(), typeof(CDurationRequiresDeskTarget));
         w.World.GetOrCreateSystem<TileManager>().SetRoom(new IntVector3(1, 0, 0), 2);
-        w.Update<TileManager>();
-        w.Update<DeskPickTarget>();
+        // Built as the program builds its world: every system of the parts, one frame.
+        DefaultWorldInitialization.AddSystemsToRootLevelSystemGroups(w.World, new[] { typeof(LoopPlayersOutOfBounds), typeof(GameSystemBase) }
+            .SelectMany(t => t.Assembly.GetTypes())
+            .Where(t => t.IsSubclassOf(typeof(ComponentSystemBase)) && !t.IsAbstract && !t.ContainsGenericParameters));
+        w.Update<SimulationSystemGroup>();
         Assert.Equal(target, w.Get<CDeskTarget>(desk).Target);
         Assert.Equal(6, w.Get<CDeskTarget>(desk).NextTarget);
-        w.Update<DurationRequiresDeskTarget>();
         Assert.False(w.Get<CTakesDuration>(desk).IsLocked);
         // Its only qualifying neighbour is across a wall.
         Assert.Equal(Entity.Null, w.Get<CDeskTarget>(lonely).Target);

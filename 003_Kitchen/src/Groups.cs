@@ -22,8 +22,10 @@ namespace Kitchen
     }
 
     /// <summary>
-    /// Systems that update the layout's occupancy and act on it.
+    /// Systems that update the layout's occupancy and act on it, first in the frame so that the
+    /// systems after it read the current occupancy.
     /// </summary>
+    [UpdateInGroup(typeof(SimulationSystemGroup), OrderFirst = true)]
     public class GameTransitionsCreateGroup : ComponentSystemGroup
     {
     }
