@@ -86,6 +86,9 @@ public class SystemTests
         w.Make(new STime { TimeOfDayUnbounded = 2, DayLength = 100 });
         w.Make(typeof(CCustomerDesk), new CApplianceIterate());
         w.Make(new CShopBuilderOption { Appliance = 8, IsRemoved = true });
+        Entity unsuited = w.Make(new CApplianceDeskIterate { RequestUpdate = true }, new CGrantsExtraBlueprint());
+        w.Update<DeskIterateBlueprint>();
+        Assert.Equal(0, w.Get<CGrantsExtraBlueprint>(unsuited).ID);
         w.Make(new CShopBuilderOption { Appliance = 9 });
         Entity blueprintDesk = w.Make(new CApplianceDeskIterate { RequestUpdate = true }, new CGrantsExtraBlueprint());
         w.Update<DeskIterateBlueprint>();

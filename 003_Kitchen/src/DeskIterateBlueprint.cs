@@ -56,9 +56,8 @@ public class DeskIterateBlueprint : GameSystemBase
                     if (option.IsSuitableForDesk())
                         break;
                 }
-                // With no options the loop never runs, option stays default and nothing is
-                // granted.
-                if (option.Appliance == default)
+                // With no options, or none suitable for a desk, nothing is granted.
+                if (option.Appliance == default || !option.IsSuitableForDesk())
                     return;
 
                 bp.ID = option.Appliance;

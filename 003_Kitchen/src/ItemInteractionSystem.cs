@@ -30,7 +30,7 @@ namespace Kitchen
                     return;
                 Perform(ref data);
                 attempt.Performed = true;
-            }).WithoutBurst().Run();
+            }).WithoutBurst().WithStructuralChanges().Run();
         }
     }
 }

@@ -10,7 +10,7 @@ public class MoveProvidersIntoHolders : GameSystemBase
 
         Entities
             .WithAll<CItemHolder, CItemProvider>()
-            .ForEach((Entity e, ref CItemHolder holder, ref CItemProvider provider) =>
+            .ForEach((Entity e, in CItemHolder holder, ref CItemProvider provider) =>
             {
                 if (!provider.AutoPlaceOnHolder)
                     return;
@@ -31,6 +31,7 @@ public class MoveProvidersIntoHolders : GameSystemBase
                     provider.Available--;
             })
             .WithoutBurst()
+            .WithStructuralChanges()
             .Run();
     }
 }

@@ -62,8 +62,12 @@ namespace Unity.Entities
         /// <summary>The world's change version: a write stamps it on the component.</summary>
         internal uint Version = 1;
 
+        /// <summary>Above zero while an Entities.ForEach without WithStructuralChanges runs.</summary>
+        internal int ForEachDepth;
+
         public Entity CreateEntity(params ComponentType[] types)
         {
+            BeforeStructuralChange();
             Entity e = new Entity(++LastIndex, 1);
             Entities[e.Index] = new Dictionary<Type, object>();
             foreach (ComponentType type in types)
@@ -72,12 +76,18 @@ namespace Unity.Entities
         }
 
         public bool Exists(Entity e) => e.Version == 1 && Entities.ContainsKey(e.Index);
-        public void DestroyEntity(Entity e) => Entities.Remove(e.Index);
+        public void DestroyEntity(Entity e)
+        {
+            BeforeStructuralChange();
+            Entities.Remove(e.Index);
+        }
+
         public bool HasComponent<T>(Entity e) => Has(e, typeof(T));
 
         /// <summary>Buffer element types get an empty buffer; an existing component is kept.</summary>
         public void AddComponent(Entity e, ComponentType type)
         {
+            BeforeStructuralChange();
             Dictionary<Type, object> components = Components(e);
             if (components.ContainsKey(type.Type))
                 return;
@@ -105,7 +115,11 @@ namespace Unity.Entities
             box.Version = Version;
         }
 
-        public void RemoveComponent<T>(Entity e) => Components(e).Remove(typeof(T));
+        public void RemoveComponent<T>(Entity e)
+        {
+            BeforeStructuralChange();
+            Components(e).Remove(typeof(T));
+        }
 
         public DynamicBuffer<T> GetBuffer<T>(Entity e) where T : struct, IBufferElementData =>
             new DynamicBuffer<T>((List<T>)Get(e, typeof(T)));
@@ -116,6 +130,13 @@ namespace Unity.Entities
 
         internal object Get(Entity e, Type type) =>
             Components(e).TryGetValue(type, out object store) ? store : throw new ArgumentException($"{e} has no {type.Name}");
+
+        /// <summary>As in the engine, a ForEach run that may not change structure refuses it.</summary>
+        void BeforeStructuralChange()
+        {
+            if (ForEachDepth > 0)
+                throw new InvalidOperationException("Structural changes are not allowed in this Entities.ForEach; use WithStructuralChanges or an EntityCommandBuffer.");
+        }
 
         Dictionary<Type, object> Components(Entity e) =>
             Exists(e) ? Entities[e.Index] : throw new ArgumentException($"{e} does not exist");

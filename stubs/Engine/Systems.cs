@@ -184,6 +184,7 @@ namespace Unity.Entities
         readonly SystemBase System;
         readonly EntityQuery Query;
         Delegate Body;
+        bool StructuralChanges;
 
         internal ForEachLambdaJobDescription(SystemBase system)
         {
@@ -199,6 +200,13 @@ namespace Unity.Entities
         public ForEachLambdaJobDescription WithAny<T1, T2>() => With(Query.Any, typeof(T1), typeof(T2));
         public ForEachLambdaJobDescription WithChangeFilter<T>() => With(Query.Changed, typeof(T));
         public ForEachLambdaJobDescription WithoutBurst() => this;
+
+        /// <summary>Lets the lambda create, destroy, add and remove; without it these throw.</summary>
+        public ForEachLambdaJobDescription WithStructuralChanges()
+        {
+            StructuralChanges = true;
+            return this;
+        }
 
         /// <summary>The query is filled in by ForEach, so the field sees the lambda's components too.</summary>
         public ForEachLambdaJobDescription WithStoreEntityQueryInField(ref EntityQuery query)
@@ -229,29 +237,38 @@ namespace Unity.Entities
             Type[] components = parameters.Select(ComponentOf).ToArray();
             Action<Delegate, object[]> invoke = Invokers.GetOrAdd(Body.GetType(), Compile);
             List<Entity> entities = Query.Entities(System.LastSystemVersion);
-            for (int i = 0; i < entities.Count; i++)
+            int depth = StructuralChanges ? 0 : 1;
+            em.ForEachDepth += depth;
+            try
             {
-                Entity e = entities[i];
-                if (!Query.Matches(e))
-                    continue;
-                object[] args = new object[parameters.Length];
-                for (int k = 0; k < parameters.Length; k++)
+                for (int i = 0; i < entities.Count; i++)
                 {
-                    if (types[k] == typeof(Entity))
-                        args[k] = e;
-                    else if (types[k] == typeof(int))
-                        args[k] = i;
-                    else if (types[k] != components[k])
-                        args[k] = Activator.CreateInstance(types[k], BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { em.Get(e, components[k]) }, null);
-                    else
+                    Entity e = entities[i];
+                    if (!Query.Matches(e))
+                        continue;
+                    object[] args = new object[parameters.Length];
+                    for (int k = 0; k < parameters.Length; k++)
                     {
-                        Box box = (Box)em.Get(e, components[k]);
-                        if (parameters[k].ParameterType.IsByRef && !parameters[k].IsIn)
-                            box.Version = em.Version;
-                        args[k] = box;
+                        if (types[k] == typeof(Entity))
+                            args[k] = e;
+                        else if (types[k] == typeof(int))
+                            args[k] = i;
+                        else if (types[k] != components[k])
+                            args[k] = Activator.CreateInstance(types[k], BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { em.Get(e, components[k]) }, null);
+                        else
+                        {
+                            Box box = (Box)em.Get(e, components[k]);
+                            if (parameters[k].ParameterType.IsByRef && !parameters[k].IsIn)
+                                box.Version = em.Version;
+                            args[k] = box;
+                        }
                     }
+                    invoke(Body, args);
                 }
-                invoke(Body, args);
+            }
+            finally
+            {
+                em.ForEachDepth -= depth;
             }
         }
 
