@@ -11,7 +11,7 @@ namespace Kitchen
         protected override void HandleUpdate()
         {
             var isAchieved = false;
-            Entities.WithAll<CPlayer, CToolUser, CPlayerCosmetics>().ForEach((Entity e, in CToolUser app, in CPlayerCosmetics cos) =>
+            Entities.WithAll<CPlayer, CToolUser, CPlayerCosmetics>().ForEach((Entity e, in CToolUser tool_user, in CPlayerCosmetics cosmetics) =>
             {
                 // Once one player qualifies, the remaining players are skipped.
                 if (isAchieved) 
@@ -19,11 +19,11 @@ namespace Kitchen
                 
                 // Shoe and knife must belong to the same player. Matching them across different
                 // players does not count.
-                if(cos.Shoe != PlayerShoe.Crocs)
+                if(cosmetics.Shoe != PlayerShoe.Crocs)
                     return;
 
                 // If Require gives no CItem for the current tool, this player does not count.
-                if (!Require(app.CurrentTool, out CItem item)) 
+                if (!Require(tool_user.CurrentTool, out CItem item)) 
                     return;
 
                 if (item != AssetReference.SharpKnife) 

@@ -10,40 +10,38 @@ public class AssignDrinksDispenserComponents : GameSystemBase
 {
     protected override void OnUpdate()
     {
-        EntityCommandBuffer ecb = base.EntityManager.CreateCommandBuffer();
+        EntityCommandBuffer ecb = EntityManager.CreateCommandBuffer();
         // Only dispensers still lacking CDrinkProvider match, so each is given a drink once.
-        Entities.WithNone<CDrinkProvider>().ForEach((Entity entity, in CApplianceDrinkDispenser drink_type) =>
+        Entities.WithNone<CDrinkProvider>().ForEach((Entity entity, in CApplianceDrinkDispenser dispenser) =>
         {
-            if (drink_type.DrinkType == DrinkType.Tea)
+            if (dispenser.DrinkType == DrinkType.Tea)
             {
-                // num always reaches 2 and sometimes 3, so tea always gets a second ingredient and
-                // a third half the time.
-                int num = 1;
-                num++;
+                // Tea always has a second part and, half the time, a third.
+                int parts = 2;
                 if (Random.value < 0.5f)
                 {
-                    num++;
+                    parts++;
                 }
 
                 // Integer Random.Range excludes its upper bound, so each ingredient is 1 to 5; -1
                 // leaves a slot empty.
                 ecb.AddComponent(entity, new CDrinkProvider
                 {
-                    Drink = DrinkData.Create(Random.Range(1, 6), (num >= 2) ? Random.Range(1, 6) : -1,
-                        (num >= 3) ? Random.Range(1, 6) : -1),
-                    IsVisible = drink_type.IsVisible
+                    Drink = DrinkData.Create(Random.Range(1, 6), (parts >= 2) ? Random.Range(1, 6) : -1,
+                        (parts >= 3) ? Random.Range(1, 6) : -1),
+                    IsVisible = dispenser.IsVisible
                 });
             }
 
-            if (drink_type.DrinkType == DrinkType.Beer)
+            if (dispenser.DrinkType == DrinkType.Beer)
             {
                 ecb.AddComponent(entity, new CDrinkProvider
                 {
                     Drink = DrinkData.Create(Random.Range(1, 6), -1, -1),
-                    IsVisible = drink_type.IsVisible
+                    IsVisible = dispenser.IsVisible
                 });
             }
         }).WithoutBurst().Run();
-        base.Set(EntityManager, ecb);
+        Set(EntityManager, ecb);
     }
 }

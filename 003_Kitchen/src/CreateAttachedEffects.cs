@@ -162,10 +162,10 @@ namespace Kitchen
                     {
                         foreach (var attachment in attachments)
                         {
-                            if (_ComponentDataFromEntity_CAttachedEffect_2.HasComponent((Entity)attachment))
+                            if (_ComponentDataFromEntity_CAttachedEffect_2.HasComponent(attachment))
                             {
-                                var SEffect = _ComponentDataFromEntity_CAttachedEffect_2[(Entity)attachment];
-                                if (SEffect.Source == creator.Source)
+                                var attached = _ComponentDataFromEntity_CAttachedEffect_2[attachment];
+                                if (attached.Source == creator.Source)
                                 {
                                     return;
                                 }
@@ -182,7 +182,7 @@ namespace Kitchen
                         EffectHelpers.AddAttachedEffectComponents(ecb, created, data);
 
                         // The effect is placed at the holder's position as read at this moment.
-                        ecb.AddComponent(created, new CPosition((Vector3)_ComponentDataFromEntity_CPosition_3[held_by.Holder]));
+                        ecb.AddComponent(created, new CPosition(_ComponentDataFromEntity_CPosition_3[held_by.Holder]));
                         ecb.AddComponent(created, new CAttachedEffect()
                         {
                             Parent = held_by.Holder,
@@ -206,7 +206,7 @@ namespace Kitchen
                         {
                             foreach (var part in buffer)
                             {
-                                ecb.AppendToBuffer((Entity)part, (CAttachments)created);
+                                ecb.AppendToBuffer(part, (CAttachments)created);
                             }
                         }
                     }

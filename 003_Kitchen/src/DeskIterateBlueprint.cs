@@ -25,8 +25,8 @@ public class DeskIterateBlueprint : GameSystemBase
         var deskIterates = GetEntityQuery(typeof(CCustomerDesk), typeof(CApplianceIterate))
             .ToComponentDataArray<CApplianceIterate>(Allocator.Temp);
         // Any desk with ChangeFactor above 0.01 widens the random delay range for every desk.
-        foreach (var action in deskIterates)
-            has_desk_nerfs = has_desk_nerfs || action.ChangeFactor > 0.01f;
+        foreach (var iterate in deskIterates)
+            has_desk_nerfs = has_desk_nerfs || iterate.ChangeFactor > 0.01f;
         deskIterates.Dispose();
 
         var shopBuilderOptions = Options.ToComponentDataArray<CShopBuilderOption>(Allocator.Temp);

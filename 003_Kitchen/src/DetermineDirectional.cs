@@ -140,14 +140,13 @@ namespace Kitchen
                         continue;
                     }
 
-                    // sourceRoom is the affected entity's room and appliedRoom is the effector's.
-                    // They must match, so an effect never reaches into another room.
-                    int sourceRoom = system.TileManager.GetRoom((IntVector3)position);
-                    int appliedRoom = system.TileManager.GetRoom((IntVector3)_ComponentDataFromEntity_CPosition_0[entity]);
-                    if (sourceRoom == appliedRoom)
+                    // The rooms must match, so an effect never reaches into another room.
+                    int affectedRoom = system.TileManager.GetRoom((IntVector3)position);
+                    int effectorRoom = system.TileManager.GetRoom((IntVector3)effector);
+                    if (affectedRoom == effectorRoom)
                     {
                         // The entry is appended without checking for an existing one.
-                        affected_by.Add((CAffectedBy)entity);
+                        affected_by.Add(entity);
                     }
                 }
             }

@@ -27,9 +27,9 @@ public class MoveHoldersIntoProviders : GameSystemBase
                 if (holder.HeldItem == default)
                     return;
                 
-                var itemEntity = GetComponentDataFromEntity<CItem>(true)[holder.HeldItem];
+                var heldItem = GetComponentDataFromEntity<CItem>(true)[holder.HeldItem];
                 
-                if (!data.TryGet<Item>(itemEntity.ID, out Item item, true))
+                if (!data.TryGet<Item>(heldItem.ID, out Item item, true))
                     return;
                 
                 var hasDynamicProvider = GetComponentDataFromEntity<CDynamicItemProvider>(true).HasComponent(e);
